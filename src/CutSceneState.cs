@@ -1,0 +1,51 @@
+using UnityEngine;
+using System;
+using System.Xml.Serialization;
+using System.Timers;
+
+
+using Hayate;
+
+public class CutSceneState_loadprefab : CutSceneState
+{
+	public CutSceneState_loadprefab(string name, float startingTime, float totalTime) : base(name, startingTime, totalTime)
+	{
+	}
+	
+	public override void Execute()
+	{
+		Debug.Log("Loaded prefab " + _name);
+		// The prefab is looked up under a folder named after the loaded level, so each level keeps
+		// its own cutscene prefabs under Resources/Prefabs/Cutscenes.
+		UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Cutscenes/" + UnityEngine.Application.loadedLevelName + "/"+_name));
+	}
+}
+
+public class CutSceneState_destroyprefab : CutSceneState
+{
+	public CutSceneState_destroyprefab(string name, float startingTime, float totalTime) : base(name, startingTime, totalTime)
+	{
+	}
+	
+	public override void Execute()
+	{
+		Debug.Log("Destroy prefab " + _name);
+		// Instantiate names the spawned copy after the prefab plus "(Clone)", so this finds the
+		// object the load step created.
+		UnityEngine.Object.DestroyImmediate(GameObject.Find(_name+"(Clone)"));
+	}
+}
+
+public class CutSceneState_destroy : CutSceneState
+{
+	public CutSceneState_destroy(string name, float startingTime, float totalTime) : base(name, startingTime, totalTime)
+	{
+	}
+	
+	public override void Execute()
+	{
+		Debug.Log("Destroy prefab " + _name);
+		// Unlike the prefab step, this matches the exact scene object name.
+		UnityEngine.Object.DestroyImmediate(GameObject.Find(_name));
+	}
+}
