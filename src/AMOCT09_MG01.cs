@@ -98,21 +98,27 @@ public class AMOCT09_MG01 : Hayate.Game {
 		float[] rotationLUT={0f,45f,90f,135f,180f,225f,270f,315f,360f,-45f,-90f,-135f,-180f,-225f,-270f,-325f};
 		
 		for(int i=0;i<circles.Length;i++) {
-			// Orientation values run from -1 to 2, so the +4 picks 135 to 270 degrees. With lut 0,
-			// ring 0 reads 2, which is rotationLUT[6], 270 degrees.
-			float		rot=rotationLUT[4+orientationLUT[i+lut*3]];
+			// Orientation values run from -1 to 2 quarter turns and the table goes in 45 degree
+			// steps, so 2*orientation, wrapped into 0 to 7, picks 270, 0, 90 or 180 degrees. With
+			// lut 0, ring 0 reads 2, which is rotationLUT[4], 180 degrees.
+			float		rot=rotationLUT[(8+2*orientationLUT[i+lut*3])%8];
 			circles[i].InitRotation(rot);
 			circles[i].locked=false;
 		}
 	}
 
 	void Update () {
-		if(state<2) {
+		if(state<3) {
 			allSquaresOnGoal=true;
 			for(int i=0;i<circles.Length;i++) {
 				circles[i].Update();
 				if(!circles[i].isOnGoal)
 					allSquaresOnGoal=false;
+			}
+			// Checked here, once the rings have turned, so the press that brings the last ring
+			// upright wins. Win raises OnWin once.
+			if(allSquaresOnGoal && state==2) {
+				Invoke("Win",0.03f);
 			}
 		}
 	}
@@ -233,11 +239,6 @@ public class AMOCT09_MG01 : Hayate.Game {
 		{
 			circles[index].Rotate(index);
 		}
-		if(allSquaresOnGoal && lost) {
-			Invoke("OnWinCallback",0.03f);
-			return;
-		}
-
 		// The fancy 100% lerp
 		if(clock.progress>0.8f) {
 			float	perc=1f-clock.progress;
