@@ -9,12 +9,93 @@ public static class Scenes
 	public static void Register()
 	{
 		Host.AddLevel("MENU", () => { });
+		Host.AddLevel("ACT01", Act01);
 		Host.AddPrefab("Prefabs/Minigames/AMOCT09_MG01", Minigame);
+		Host.AddPrefab("Prefabs/VisteRavvicinate/AMOCT04_BOX", () => Clickable("KEY", Obj("AMOCT04_BOX"), "Untagged", "VR").transform.parent.gameObject);
 	}
 
-	// What the game keeps across levels.
+	static GameObject Keep(string name)
+	{
+		GameObject g = Obj(name);
+		Object.DontDestroyOnLoad(g);
+		return g;
+	}
+
+	// What the game keeps across levels: its managers, the cursor and its arrows, the sound sources.
 	public static void Kept()
 	{
+		Keep("InputManager").AddComponent<InputManager>();
+		XMLReader xml = Keep("XMLReader").AddComponent<XMLReader>();
+		GameObject dialogue = Keep("DialogueManager");
+		DialogueManager dialogueManager = dialogue.AddComponent<DialogueManager>();
+		dialogueManager.label = Obj("DialogueLabel", dialogue).AddComponent<TextMesh>();
+		LogicManager logic = Keep("LogicManager").AddComponent<LogicManager>();
+		logic.xmlReader = xml;
+		logic._interface = Keep("_GUI").AddComponent<Interface>();
+		logic._dialogueManager = dialogueManager;
+		GameObject cursor = Keep("Cursor");
+		cursor.AddComponent<Renderer>();
+		cursor.AddComponent<tk2dSprite>();
+		Cursor arrows = cursor.AddComponent<Cursor>();
+		arrows.step1 = Arrow("step1", cursor);
+		arrows.step2 = Arrow("step2", cursor);
+		arrows.step3 = Arrow("step3", cursor);
+		Keep("Ariel").AddComponent<AudioSource>();
+		Keep("OneshotSound").AddComponent<AudioSource>();
+	}
+
+	static FadeObject Arrow(string name, GameObject cursor)
+	{
+		GameObject arrow = Sprite(name, cursor);
+		arrow.renderer.enabled = false;
+		arrow.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
+		return arrow.AddComponent<FadeObject>();
+	}
+
+	public static GameObject Clickable(string name, GameObject parent, string tag, string layer)
+	{
+		GameObject g = Sprite(name, parent);
+		g.tag = tag;
+		g.layer = LayerMask.NameToLayer(layer);
+		g.AddComponent<Collider>();
+		return g;
+	}
+
+	// An environment: its root stays active, its children wait for LoadAmbiente.
+	static GameObject Environment(string name, System.Action<GameObject> content)
+	{
+		GameObject root = Obj(name);
+		content(root);
+		root.SetActiveRecursively(false);
+		root.active = true;
+		return root;
+	}
+
+	// ACT01: the camera and its effects, and the environments AMOCT04 and AMOCT09.
+	public static void Act01()
+	{
+		MainCamera();
+		Environment("AMOCT04", env =>
+		{
+			Obj("AMOCT04_Effects", env).AddComponent<AMOCT04_Effects>();
+			foreach (string hidden in new[] { "HO_CUP", "HO_RING", "HO_BOOK" }) Clickable(hidden, env, "Untagged", "HO");
+			Clickable("BOX", env, "VrTrigger", "AM");
+			GameObject trigger = Sprite("TRG_01", env);
+			trigger.tag = "Trigger";
+			trigger.renderer.enabled = false;
+			trigger.AddComponent<Trigger_AM>();
+			GameObject action = Sprite("ACT_01", env);
+			action.renderer.enabled = false;
+			action.AddComponent<Action>();
+			Clickable("EXIT09", env, "Exit", "AM").transform.position = new Vector3(2f, 1f, 0f);
+		});
+		Environment("AMOCT09", env =>
+		{
+			Obj("AMOCT09_Effects", env).AddComponent<AMOCT09_Effects>();
+			Clickable("ITEM_COIN", env, "Item", "AM");
+			Clickable("AMOCT09_MG01", env, "MgTrigger", "AM");
+			Clickable("EXIT04", env, "Exit", "AM").AddComponent<ForceExitDirection>().ForceAngle = 180f;
+		});
 	}
 
 	public static GameObject Obj(string name, GameObject parent = null)
