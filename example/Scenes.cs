@@ -9,7 +9,9 @@ public static class Scenes
 	public static void Register()
 	{
 		Host.AddLevel("MENU", () => { });
+		Host.AddLevel("SHNO01_SCENE01", Intro);
 		Host.AddLevel("ACT01", Act01);
+		Host.AddPrefab("Prefabs/Cutscenes/SHNO01_SCENE01/SHNO01_SCENE01_01_C", () => Obj("SHNO01_SCENE01_01_C").AddComponent<SHNO01_SCENE01_01_C>().gameObject);
 		Host.AddPrefab("Prefabs/Minigames/AMOCT09_MG01", Minigame);
 		Host.AddPrefab("Prefabs/VisteRavvicinate/AMOCT04_BOX", () => Clickable("KEY", Obj("AMOCT04_BOX"), "Untagged", "VR").transform.parent.gameObject);
 	}
@@ -69,6 +71,17 @@ public static class Scenes
 		root.SetActiveRecursively(false);
 		root.active = true;
 		return root;
+	}
+
+	// SHNO01_SCENE01: the camera, the screen's fader, the subtitles and the intro itself.
+	public static void Intro()
+	{
+		MainCamera();
+		GameObject fader = Sprite("ScreenFader");
+		fader.GetComponent<tk2dSprite>().color = new Color(0, 0, 0, 1);
+		fader.AddComponent<FadeObject>();
+		Obj("Subtitles").AddComponent<TextMesh>();
+		Obj("SHNO01_SCENE01").AddComponent<SHNO01_SCENE01>();
 	}
 
 	// ACT01: the camera and its effects, and the environments AMOCT04 and AMOCT09.
@@ -158,6 +171,7 @@ public static class Scenes
 		g.AddComponent<BloomAndLensFlares>();
 		g.AddComponent<VortexEffect>().enabled = false;
 		g.AddComponent<BlurEffect>().enabled = false;
+		g.AddComponent<Cameraman>();
 		return g.AddComponent<Camera>();
 	}
 }

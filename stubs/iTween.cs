@@ -1,6 +1,7 @@
 // Working replacement of the iTween tween library: Hash, ValueTo (calling onupdate and oncomplete
 // by name on the target), MoveTo (to a position, or along a path), Stop and FloatUpdate. A tween is
-// a component on its target, so Stop ends them all.
+// a component on its target, so Stop ends them all; a new tween ends the target's older tweens of
+// its kind (moves, or values with the same onupdate), and one of time 0 snaps.
 using System;
 using System.Collections;
 using System.Linq;
@@ -22,21 +23,25 @@ public class iTween : MonoBehaviour
 
 	public static void ValueTo(GameObject target, Hashtable args)
 	{
-		iTween tween = Launch(target, args);
+		iTween tween = Launch(target, args, args["onupdate"] as string);
 		tween.from = Convert.ToSingle(args["from"]);
 		tween.to = Convert.ToSingle(args["to"]);
 	}
 
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
-		iTween tween = Launch(target, args);
+		iTween tween = Launch(target, args, "move");
 		tween.origin = target.transform.position;
 		tween.points = args.ContainsKey("path") ? (Vector3[])args["path"] : new[] { (Vector3)args["position"] };
 	}
 
-	static iTween Launch(GameObject target, Hashtable args)
+	string kind;
+
+	static iTween Launch(GameObject target, Hashtable args, string kind)
 	{
+		foreach (iTween older in target.components.OfType<iTween>().Where(t => t.kind == kind).ToList()) DestroyImmediate(older);
 		iTween tween = target.AddComponent<iTween>();
+		tween.kind = kind;
 		tween.start = Time.time;
 		tween.duration = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
 		tween.onupdate = args["onupdate"] as string;
