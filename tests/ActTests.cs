@@ -38,6 +38,7 @@ public class ActTests : ActTest
 		Assert.InRange(Bloom().bloomThreshhold, 0.66f, 0.79f);
 		Assert.True(GameObject.Find("EXIT04").collider.enabled);
 		Assert.False(GameObject.Find("AMOCT09_MG01").collider.enabled);
+		Assert.Null(Camera.main.GetComponent<GammaCorrection>());
 	}
 
 	[Fact]
@@ -98,6 +99,17 @@ public class ActTests : ActTest
 		Assert.True(Le("HO_01").done);
 		Assert.True(Le("AMOCT04_BOX").active);
 		Assert.True(GameObject.Find("BOX").collider.enabled);
+	}
+
+	[Fact]
+	public void ProfileSearchEndsThroughItsOwnList()
+	{
+		StartAct();
+		((LE_HiddenObject)Le("HO_01")).type = "profile";
+		PlayBefore(Stage.CloseUp);
+		Assert.Equal(HiddenObjectType.HP, HOEngine.currentHiddenObjectType);
+		Assert.True(Le("HO_01").done);
+		Assert.True(Le("AMOCT04_BOX").active);
 	}
 
 	[Fact]

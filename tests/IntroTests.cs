@@ -68,6 +68,24 @@ public class IntroTests : EngineTest
 	}
 
 	[Fact]
+	public void ReaderRunsDueStepsEarliestFirstTiesInListOrderAndEndsThem()
+	{
+		Host.Build(() => Scenes.Obj("Subtitles").AddComponent<TextMesh>());
+		CutSceneReader reader = new CutSceneReader(new List<CutSceneState> {
+			new CutSceneState_dialogue(string.Empty, 0.04f, 1f, "A"),
+			new CutSceneState_dialogue(string.Empty, 0.02f, 0.5f, "B"),
+			new CutSceneState_dialogue(string.Empty, 0.02f, 0.5f, "C") });
+		Assert.True(reader.Play());
+		Host.Run(0.06f);
+		Assert.True(reader.Play());
+		Assert.Equal(new[] { "Subtitle: B", "Subtitle: C", "Subtitle: A" }, Host.log.ConvertAll(l => l.Substring(10)));
+		Assert.Equal("A", Subtitle());
+		Host.Run(1f);
+		Assert.False(reader.Play());
+		Assert.Equal("", Subtitle());
+	}
+
+	[Fact]
 	public void GivenStepsDestroyStopAndFlash()
 	{
 		CS01 cutscene = null;
