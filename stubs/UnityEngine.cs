@@ -199,7 +199,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		internal override bool Gone { get { return destroyed || ReferenceEquals(gameObject, null) || gameObject.destroyed; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Collider collider { get { return gameObject.collider; } }
@@ -347,7 +346,6 @@ namespace UnityEngine
 			get { return Host.objects.Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
 		}
 		public static Camera mainCamera { get { return main; } }
-		public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position + position, Vector3.forward); }
 	}
 
 	public class Shader : Object
@@ -446,7 +444,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
