@@ -135,13 +135,6 @@ namespace UnityEngine
 			if (b.isActiveAndEnabled) Send(b, "OnEnable");
 		}
 
-		// Coroutines stop when their object is deactivated.
-		internal static void Switch(Behaviour b, bool on)
-		{
-			if (!on && b is MonoBehaviour) ((MonoBehaviour)b).StopAllCoroutines();
-			Send(b, on ? "OnEnable" : "OnDisable");
-		}
-
 		internal static Coroutine StartRoutine(MonoBehaviour b, IEnumerator routine, string name)
 		{
 			Coroutine r = new Coroutine { routine = routine, name = name };

@@ -65,7 +65,11 @@ namespace UnityEngine
 			for (int i = 0; i < tree.Count; i++)
 				if (tree[i].activeInHierarchy != before[i])
 					foreach (Behaviour b in tree[i].components.OfType<Behaviour>().ToList())
-						if (b.awake && b.enabled) Host.Switch(b, !before[i]);
+					{
+						// Coroutines stop when their object is deactivated.
+						if (before[i] && b is MonoBehaviour) ((MonoBehaviour)b).StopAllCoroutines();
+						if (b.awake && b.enabled) Host.Send(b, before[i] ? "OnDisable" : "OnEnable");
+					}
 		}
 
 		internal List<GameObject> Tree()
@@ -211,7 +215,7 @@ namespace UnityEngine
 			Behaviour b = this as Behaviour;
 			if (b != null && b.awake)
 			{
-				if (b.isActiveAndEnabled) Host.Switch(b, false);
+				if (b.isActiveAndEnabled) Host.Send(b, "OnDisable");
 				Host.Send(b, "OnDestroy");
 			}
 			destroyed = true;
@@ -231,7 +235,7 @@ namespace UnityEngine
 			{
 				if (_enabled == value) return;
 				_enabled = value;
-				if (awake && gameObject.activeInHierarchy) Host.Switch(this, value);
+				if (awake && gameObject.activeInHierarchy) Host.Send(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
 	}

@@ -10,7 +10,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
 	float from, to, start, duration;
-	string onupdate, oncomplete;
+	string onupdate, oncomplete, kind;
 	Vector3 origin;
 	Vector3[] points;
 
@@ -34,8 +34,6 @@ public class iTween : MonoBehaviour
 		tween.origin = target.transform.position;
 		tween.points = args.ContainsKey("path") ? (Vector3[])args["path"] : new[] { (Vector3)args["position"] };
 	}
-
-	string kind;
 
 	static iTween Launch(GameObject target, Hashtable args, string kind)
 	{
