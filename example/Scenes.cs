@@ -12,8 +12,24 @@ public static class Scenes
 		Host.AddLevel("SHNO01_SCENE01", Intro);
 		Host.AddLevel("ACT01", Act01);
 		Host.AddPrefab("Prefabs/Cutscenes/SHNO01_SCENE01/SHNO01_SCENE01_01_C", () => Obj("SHNO01_SCENE01_01_C").AddComponent<SHNO01_SCENE01_01_C>().gameObject);
+		Shot("SHNO01_SCENE01_01_A", "Sophia_ppBlack_eye_open_right", "Sophia_ppBlack_eye_open_left", "Sophia_ppBlack_eye_right",
+			"Sophia_ppBlack_eye_left", "Sophia_ppBlack_sparkle_right", "Sophia_ppBlack_sparkle_left");
+		Shot("SHNO01_SCENE01_02", "snake_eye", "snake", "massone", "FadePlane");
+		Shot("SHNO01_SCENE01_03", "august");
+		Shot("SHNO01_SCENE01_05", "Sophia_torsoHair_eye_jewel", "Sophia_torsoHair_eye_shorthair", "Sophia_torsoHair_eye_hair");
 		Host.AddPrefab("Prefabs/Minigames/AMOCT09_MG01", Minigame);
 		Host.AddPrefab("Prefabs/VisteRavvicinate/AMOCT04_BOX", () => Clickable("KEY", Obj("AMOCT04_BOX"), "Untagged", "VR").transform.parent.gameObject);
+	}
+
+	// An intro shot's prefab: the objects its fadeObj steps name, as sprites with a FadeObject.
+	static void Shot(string name, params string[] faded)
+	{
+		Host.AddPrefab("Prefabs/Cutscenes/SHNO01_SCENE01/" + name, () =>
+		{
+			GameObject shot = Obj(name);
+			foreach (string obj in faded) Sprite(obj, shot).AddComponent<FadeObject>();
+			return shot;
+		});
 	}
 
 	static GameObject Keep(string name)

@@ -24,20 +24,6 @@ public abstract class CutSceneState
 	public virtual void End()
 	{
 	}
-
-	/// <summary>
-	/// The FadeObject of the object this step names; a name the loaded prefab doesn't hold is
-	/// logged and passed over.
-	/// </summary>
-	protected FadeObject NamedFadeObject()
-	{
-		GameObject obj = GameObject.Find(_name);
-		if(obj == null || obj.GetComponent<FadeObject>() == null) {
-			Debug.Log("No fading object " + _name);
-			return null;
-		}
-		return obj.GetComponent<FadeObject>();
-	}
 }
 
 /// <summary>

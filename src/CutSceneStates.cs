@@ -128,10 +128,7 @@ public class CutSceneState_fadeObj : CutSceneState
 	public override void Execute()
 	{
 		Debug.Log("Fade " + (_fadeIn ? "in " : "out ") + _name);
-		FadeObject fade = NamedFadeObject();
-		if(fade == null) {
-			return;
-		}
+		FadeObject fade = GameObject.Find(_name).GetComponent<FadeObject>();
 		if(_fadeIn) {
 			fade.FadeIn(_totalTime);
 		}
@@ -156,10 +153,7 @@ public class CutSceneState_coloryzeObj : CutSceneState
 	public override void Execute()
 	{
 		Debug.Log("Coloryze " + _name);
-		FadeObject fade = NamedFadeObject();
-		if(fade != null) {
-			fade.ColorTo(_color, _totalTime);
-		}
+		GameObject.Find(_name).GetComponent<FadeObject>().ColorTo(_color, _totalTime);
 	}
 }
 

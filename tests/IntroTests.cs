@@ -41,7 +41,14 @@ public class IntroTests : EngineTest
 		Assert.True(camera.GetComponent<VortexEffect>().enabled);
 		Host.Run(16f);
 		Assert.False(camera.GetComponent<VortexEffect>().enabled);
-		Host.Run(100f);
+		Host.Run(3f);
+		GameObject snakeEye = GameObject.Find("snake_eye");
+		Assert.Equal(0f, snakeEye.GetComponent<tk2dSprite>().color.a);
+		Assert.False(snakeEye.renderer.enabled);
+		Host.Run(6f);
+		Assert.Equal(1f, snakeEye.GetComponent<tk2dSprite>().color.a);
+		Assert.True(snakeEye.renderer.enabled);
+		Host.Run(91f);
 		Assert.Equal("SHNO01_SCENE01", Application.loadedLevelName);
 		Host.Run(2f);
 		Assert.Equal("ACT01", Application.loadedLevelName);
