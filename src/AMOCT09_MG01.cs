@@ -246,7 +246,7 @@ public class AMOCT09_MG01 : Hayate.Game {
 			// the normal loop plays at half of mainVolume.
 			loop_normal.gameObject.audio.volume=mainVolume*perc*5;
 			
-			loop_100pc.gameObject.audio.volume=mainVolume*(1-perc)*5f;
+			loop_100pc.gameObject.audio.volume=mainVolume*(1-perc*5f);
 		}
 	}
 }

@@ -55,8 +55,8 @@ public class Cursor : MonoBehaviour
             step2.renderer.enabled = false;
             step3.renderer.enabled = false;
             stopExit = false;
-            // An all-zero quaternion; the matching reset in SetCursorType uses the same value.
-            CursorSprite.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+            // No rotation; the matching reset in SetCursorType uses the same value.
+            CursorSprite.transform.rotation = Quaternion.identity;
         }
 
 		// The default cursor is static, so the timer does not run.
@@ -130,12 +130,11 @@ public class Cursor : MonoBehaviour
 	/// </summary>
 	static public void SetCursorType(CursorType type)
 	{
-        // Leaving or re-entering EXIT stops the arrow animation and clears the rotation before any
-        // early return.
-        if (currentCursorType == CursorType.EXIT)
+        // Leaving EXIT stops the arrow animation and clears the rotation.
+        if (currentCursorType == CursorType.EXIT && type != CursorType.EXIT)
         {
             stopExit = true;
-            CursorSprite.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+            CursorSprite.transform.rotation = Quaternion.identity;
         }
         // Same type: nothing else changes, so the sprite and angle are kept.
         if (currentCursorType == type)

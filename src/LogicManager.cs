@@ -310,6 +310,8 @@ public class LogicManager : MonoBehaviour {
 				currentAct.currentAmbiente.monologues[k].active = false;
 				GameObject.Find("LogicManager").GetComponent<LogicManager>().LoadMonologueNonStatic();
 				StopCoroutine("EnableRaycastDelayed");
+				// One monologue a pass: the next starts on a later pass, once this one is done.
+				break;
 			}
 		}
 
@@ -325,10 +327,15 @@ public class LogicManager : MonoBehaviour {
 		for(int k = 0; k<currentAct.currentAmbiente.actions.Count; k++) {
 			if(!currentAct.currentAmbiente.actions[k].done && currentAct.currentAmbiente.actions[k].active) {
 				
-				currentAct.currentAmbiente.actions[k].done = false;
+				// Made current once queued, so a later pass, while it waits or plays, does not queue
+				// it again.
+				bool queued = currentActiveLogicElement == currentAct.currentAmbiente.actions[k];
+				currentActiveLogicElement = currentAct.currentAmbiente.actions[k];
 				InputManager.currentLayer = (LayerMask)LayerMask.NameToLayer("DL");
 				_interface.ShowGui(false);
-				GameObject.Find("LogicManager").GetComponent<LogicManager>().LoadAction();
+				if(!queued) {
+					GameObject.Find("LogicManager").GetComponent<LogicManager>().LoadAction();
+				}
 				// Actions pre-empt hidden objects and dialogues. Those run only after the action
 				// ends and CheckLogic calls back into this method.
 				return;
@@ -354,6 +361,7 @@ public class LogicManager : MonoBehaviour {
 				// Clearing active before the delayed start keeps a second pass from queuing the
 				// same dialogue twice.
 				currentAct.currentAmbiente.dialogues[k].active = false;
+				currentActiveLogicElement = currentAct.currentAmbiente.dialogues[k];
 				_interface.ShowGui(false);
 				InputManager.currentLayer = (LayerMask)LayerMask.NameToLayer("DL");
 				GameObject.Find("LogicManager").GetComponent<LogicManager>().LoadDialogueNonStatic();
@@ -361,7 +369,7 @@ public class LogicManager : MonoBehaviour {
 			}
 		}
 
-		if(!_dialogueManager.isDialogueActive || !_dialogueManager.isMonologueActive) {
+		if(!_dialogueManager.isDialogueActive && !_dialogueManager.isMonologueActive) {
 			InputManager.currentLayer = (LayerMask)LayerMask.NameToLayer("AM");
 		}
 		
@@ -538,13 +546,14 @@ public class LogicManager : MonoBehaviour {
 			// Resume pass first. LoadAmbiente then activates and runs the starting environment.
 			LoadAmbienteContinue();
 		}
-		LoadAmbiente(currentAct.startingAmbienteName);	
 		
-		// A fresh act is saved once at its start. isLoadingAct is reset afterwards so later
-		// Trigger_AM_Done calls take the normal path.
+		// A fresh act is saved once at its start, before the first pass takes the elements it
+		// queues out of active. isLoadingAct is reset afterwards so later Trigger_AM_Done calls
+		// take the normal path.
 		if(!HOEngine.isLoadingAct) { // If it is was not a save game, save the act for Exit
 			HOEngine.SaveAct();		
 		}		
+		LoadAmbiente(currentAct.startingAmbienteName);	
 		HOEngine.isLoadingAct = false;
 	}
 	public void StartCutscene() {
@@ -625,12 +634,15 @@ public class LogicManager : MonoBehaviour {
 	public static void VistaRavvicinata_Success(String name) {
 		Ariel.Play("vistaSuccess_sfx",Ariel.SoundType.SFX,"OneshotSound",false, true);
 		// Items are handed over before the delayed completion runs, so the GiveItem unlocks see
-		// the close-up still marked active and not done.
+		// the close-up still marked active and not done. Their new pass may make another element
+		// current, so the close-up is made current again.
+		LogicElement vistaRavvicinata = currentActiveLogicElement;
 		if(currentActiveLogicElement.unlockItem != null) {
 			foreach(String item in currentActiveLogicElement.unlockItem) {
 				_instance.GiveItem(item);
 			}
 		}
+		currentActiveLogicElement = vistaRavvicinata;
 		_instance.OnVistaRavvicinataSuccess(name);
 		// name must contain an underscore. The part after it names the object whose collider is
 		// disabled.
@@ -704,11 +716,14 @@ public class LogicManager : MonoBehaviour {
 		// During a resume, items are not given again and no new logic is started. Only unlocks are
 		// replayed, so counters reach the same values as in the saved run.
 		if(!HOEngine.isLoadingAct){
+			// An item's unlocks run a new pass, which may make another element current.
+			LogicElement trigger = currentActiveLogicElement;
 			if(currentActiveLogicElement.unlockItem != null) {
 				foreach(String item in currentActiveLogicElement.unlockItem) {
 					_instance.GiveItem(item);
 				}
 			}
+			currentActiveLogicElement = trigger;
 			currentActiveLogicElement.active = false;
 			currentActiveLogicElement.done = true;
 			CheckLogic();
@@ -726,11 +741,14 @@ public class LogicManager : MonoBehaviour {
 /* START MINIGAME */
 	public static void MinigameSuccess() {
 		Ariel.Play("minigameSuccess_sfx",Ariel.SoundType.SFX,"OneshotSound",false, true);
+		// An item's unlocks run a new pass, which may make another element current.
+		LogicElement minigame = currentActiveLogicElement;
 		if(currentActiveLogicElement.unlockItem != null) {
 			foreach(String item in currentActiveLogicElement.unlockItem) {
 				_instance.GiveItem(item);
 			}
 		}
+		currentActiveLogicElement = minigame;
 		// The finished mini-game's object is found by element id so its collider stops accepting
 		// clicks.
 		GameObject disableExitObj = GameObject.Find(currentActiveLogicElement.id);
@@ -758,8 +776,9 @@ public class LogicManager : MonoBehaviour {
 		
 	public void StartDialogue() {
 		Debug.Log("Starting Dialogue");
-		// Takes the first dialogue not yet done, whether or not it is active.
-		for(int k = 0; k < currentAct.currentAmbiente.dialogues.Count; k++) {
+		// StartByLogicPriority made the queued dialogue current. Should another element have taken
+		// its place meanwhile, this takes the first dialogue not yet done.
+		for(int k = 0; k < currentAct.currentAmbiente.dialogues.Count && !currentAct.currentAmbiente.dialogues.Contains(currentActiveLogicElement as LE_Dialogue); k++) {
 			if(!currentAct.currentAmbiente.dialogues[k].done) {
 				currentActiveLogicElement = currentAct.currentAmbiente.dialogues[k];			
 				break;
@@ -835,8 +854,9 @@ public class LogicManager : MonoBehaviour {
 	
 	public void StartAction() {
 		Debug.Log("Starting Action");
+		// The first action that is active and not yet done: the one StartByLogicPriority queued.
 		for(int k = 0; k < currentAct.currentAmbiente.actions.Count; k++) {
-			if(!currentAct.currentAmbiente.actions[k].done) {
+			if(!currentAct.currentAmbiente.actions[k].done && currentAct.currentAmbiente.actions[k].active) {
 				currentActiveLogicElement = currentAct.currentAmbiente.actions[k];			
 				break;
 			}

@@ -23,8 +23,9 @@ public class SHNO01_SCENE01_01_C : MonoBehaviour {
 	public void OnDisable()
 	{
 		// Switches the effect off when this object is disabled or destroyed, so the distortion
-		// does not stay on in later shots.
-		_distortion.enabled = false;
+		// does not stay on in later shots. Before Start, or once the camera is gone, there is none.
+		if(_distortion != null)
+			_distortion.enabled = false;
 	}
 	
 	void SetNewDistortionValue()

@@ -23,6 +23,7 @@ public class ActTests : ActTest
 		Assert.Equal(0.8f, Bloom().bloomThreshhold);
 		Assert.True(GameObject.Find("Cursor").renderer.enabled);
 		Assert.True(File.Exists(HOEngine.SavePath("ACT01")));
+		Assert.True(GameObject.Find("XMLReader").GetComponent<XMLReader>().LoadContinueActXml("ACT01").Ambienti[0].monologues[0].active);
 	}
 
 	[Fact]
@@ -67,6 +68,7 @@ public class ActTests : ActTest
 	public void DialogueIsClickedThroughLineByLine()
 	{
 		StartAct();
+		((LE_Ambiente)Le("AMOCT04")).dialogues.Insert(0, new LE_Dialogue { id = "DLG_LOCKED" });
 		PlayBefore(Stage.Dialogue);
 		TextMesh label = GameObject.Find("DialogueLabel").GetComponent<TextMesh>();
 		Host.Run(2f);
@@ -136,6 +138,7 @@ public class ActTests : ActTest
 	public void TriggerAndActionPlayAndReportBack()
 	{
 		StartAct();
+		((LE_Ambiente)Le("AMOCT04")).actions.Insert(0, new LE_Action { id = "ACT_LOCKED" });
 		PlayBefore(Stage.TriggerAndAction);
 		GameObject trigger = GameObject.Find("TRG_01"), action = GameObject.Find("ACT_01");
 		Assert.False(trigger.renderer.enabled);
@@ -144,10 +147,53 @@ public class ActTests : ActTest
 		Assert.True(Le("TRG_01").done);
 		Assert.False(Le("AMOCT04").done);
 		Assert.True(Le("ACT_01").active);
+		LogicManager.InstanceLogicManager().StartByLogicPriority();
 		Host.Run(2.1f);
 		Assert.True(action.renderer.enabled);
 		Assert.True(Le("ACT_01").done);
 		Assert.True(Le("EXIT09").active);
+		Assert.Equal(1, Le("EXIT09").activationCount);
+	}
+
+	[Fact]
+	public void RewardItemsWhoseUnlocksRunAPassLeaveTheFinishedElementToComplete()
+	{
+		StartAct();
+		LogicManager.AddLeInLogic("ITEM_KEY", false, false, new[] { "EXIT09" });
+		Le("TRG_01").unlockItem = Le("AMOCT09_MG01").unlockItem = new[] { "ITEM_KEY" };
+		PlayBefore(Stage.TriggerAndAction);
+		Assert.True(Le("AMOCT04_BOX").done);
+		Play(Stage.TriggerAndAction);
+		Assert.True(Le("TRG_01").done && Le("ACT_01").done);
+		Assert.False(Le("AMOCT04").done);
+		Play(Stage.Exit);
+		Play(Stage.Item);
+		Play(Stage.Minigame);
+		Assert.True(Le("AMOCT09_MG01").done);
+		Assert.False(Le("AMOCT09").done);
+	}
+
+	[Fact]
+	public void MonologuesActiveTogetherPlayOneAfterTheOther()
+	{
+		StartAct();
+		PlayBefore(Stage.Item);
+		LE_Ambiente ambiente = (LE_Ambiente)Le("AMOCT09");
+		foreach (string id in new[] { "MON_02", "MON_03" })
+		{
+			ambiente.monologues.Add(new LE_Monologue { id = id, active = true, unlockLogic = new[] { "EXIT04" } });
+			XMLReader.monologues.Add(new fraseDialogo { id = id, frase = id });
+		}
+		TextMesh label = GameObject.Find("DialogueLabel").GetComponent<TextMesh>();
+		LogicManager.InstanceLogicManager().StartByLogicPriority();
+		Host.Run(1f);
+		Assert.Equal("MON_02", label.text);
+		Program.Command("click");
+		Assert.True(ambiente.monologues[0].done);
+		Host.Run(1f);
+		Assert.Equal("MON_03", label.text);
+		Program.Command("click");
+		Assert.True(ambiente.monologues[1].done);
 	}
 
 	[Fact]

@@ -66,6 +66,9 @@ public class CursorTests : EngineTest
 		Assert.Equal(0f, ExitAngleOver(up) % 360f, 3);
 		Assert.Equal(270f, ExitAngleOver(right), 3);
 		Assert.Equal(30f, ExitAngleOver(forced), 3);
+		Host.Over("left");
+		Host.Run(Host.step);
+		Assert.Equal(135f, ExitAngleOver(right), 3);
 
 		Host.Over("left");
 		Host.Run(1.1f);
