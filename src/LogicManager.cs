@@ -40,7 +40,7 @@ public class LogicManager : MonoBehaviour {
 	public static LogicManager InstanceLogicManager() {
 		if(_instance == null) {
 			// Located by the scene object name LogicManager and cached on first use.
-			_instance = (LogicManager) GameObject.Find("LogicManager").GetComponent<LogicManager>();		
+			_instance = GameObject.Find("LogicManager").GetComponent<LogicManager>();		
 		}
 		return _instance;
 	}
@@ -89,7 +89,7 @@ public class LogicManager : MonoBehaviour {
 					break;
 				}
 			}
-			InputManager.currentLayer = (LayerMask)LayerMask.NameToLayer("AM");
+			InputManager.currentLayer = LayerMask.NameToLayer("AM");
 			currentActiveLogicElement = currentAct.currentAmbiente;
 			LogicManager.InstanceLogicManager().StartByLogicPriority();
 		}		
@@ -331,7 +331,7 @@ public class LogicManager : MonoBehaviour {
 				// it again.
 				bool queued = currentActiveLogicElement == currentAct.currentAmbiente.actions[k];
 				currentActiveLogicElement = currentAct.currentAmbiente.actions[k];
-				InputManager.currentLayer = (LayerMask)LayerMask.NameToLayer("DL");
+				InputManager.currentLayer = LayerMask.NameToLayer("DL");
 				_interface.ShowGui(false);
 				if(!queued) {
 					GameObject.Find("LogicManager").GetComponent<LogicManager>().LoadAction();
@@ -347,7 +347,7 @@ public class LogicManager : MonoBehaviour {
 				
 			if(currentAct.currentAmbiente.hiddenObjects[k].active && !currentAct.currentAmbiente.hiddenObjects[k].done) {
 				
-				InputManager.currentLayer = (LayerMask)LayerMask.NameToLayer("HO");
+				InputManager.currentLayer = LayerMask.NameToLayer("HO");
 				
 				GameObject.Find("LogicManager").GetComponent<LogicManager>().LoadAmbienteNonStatic();
 				return;
@@ -363,14 +363,14 @@ public class LogicManager : MonoBehaviour {
 				currentAct.currentAmbiente.dialogues[k].active = false;
 				currentActiveLogicElement = currentAct.currentAmbiente.dialogues[k];
 				_interface.ShowGui(false);
-				InputManager.currentLayer = (LayerMask)LayerMask.NameToLayer("DL");
+				InputManager.currentLayer = LayerMask.NameToLayer("DL");
 				GameObject.Find("LogicManager").GetComponent<LogicManager>().LoadDialogueNonStatic();
 				return;
 			}
 		}
 
 		if(!_dialogueManager.isDialogueActive && !_dialogueManager.isMonologueActive) {
-			InputManager.currentLayer = (LayerMask)LayerMask.NameToLayer("AM");
+			InputManager.currentLayer = LayerMask.NameToLayer("AM");
 		}
 		
 		// fine
@@ -457,59 +457,41 @@ public class LogicManager : MonoBehaviour {
 		
 		foreach(LE_Ambiente loc in currentAct.Ambienti) {
 			ActLogicElemetsList.Add(loc);
-			LogicElement loLE;
 			foreach(LE_Dialogue lo in loc.dialogues) {
-				loLE = (LogicElement)lo;
-				loLE.parent = loc;
-				ActLogicElemetsList.Add(loLE);
+				lo.parent = loc;
+				ActLogicElemetsList.Add(lo);
 			}
-			LogicElement loEX;
 			foreach(LE_Exit ex in loc.exits) {
-				loEX = (LogicElement)ex;
-				loEX.parent = loc;
-				ActLogicElemetsList.Add(loEX);
+				ex.parent = loc;
+				ActLogicElemetsList.Add(ex);
 			}
-			LogicElement loHO;
 			foreach(LE_HiddenObject ho in loc.hiddenObjects) {
-				loHO = (LogicElement)ho;
-				loHO.parent = loc;
-				ActLogicElemetsList.Add(loHO);
+				ho.parent = loc;
+				ActLogicElemetsList.Add(ho);
 			}
-			LogicElement loMG;
 			foreach(LE_Minigame mg in loc.minigames) {
-				loMG = (LogicElement)mg;
-				loMG.parent = loc;
-				ActLogicElemetsList.Add(loMG);
+				mg.parent = loc;
+				ActLogicElemetsList.Add(mg);
 			}
-			LogicElement loM;
 			foreach(LE_Monologue m in loc.monologues) {
-				loM = (LogicElement)m;
-				loM.parent = loc;
-				ActLogicElemetsList.Add(loM);
+				m.parent = loc;
+				ActLogicElemetsList.Add(m);
 			}
-			LogicElement loO;
 			foreach(LE_Object o in loc.objects) {
-				loO = (LogicElement)o;
-				loO.parent = loc;
-				ActLogicElemetsList.Add(loO);
+				o.parent = loc;
+				ActLogicElemetsList.Add(o);
 			}
-			LogicElement loT;
 			foreach(LE_Trigger t in loc.triggers) {
-				loT = (LogicElement)t;
-				loT.parent = loc;
-				ActLogicElemetsList.Add(loT);
+				t.parent = loc;
+				ActLogicElemetsList.Add(t);
 			}
-			LogicElement loVR;
 			foreach(LE_VistaRavvicinata vr in loc.visteRavvicinate) {
-				loVR = (LogicElement)vr;
-				loVR.parent = loc;
-				ActLogicElemetsList.Add(loVR);
+				vr.parent = loc;
+				ActLogicElemetsList.Add(vr);
 			}
-			LogicElement loA;
 			foreach(LE_Action a in loc.actions) {
-				loA = (LogicElement)a;
-				loA.parent = loc;
-				ActLogicElemetsList.Add(loA);
+				a.parent = loc;
+				ActLogicElemetsList.Add(a);
 			}
 			if(loc.states != null) {
 				foreach(LogicElement le in loc.states) {
@@ -582,7 +564,7 @@ public class LogicManager : MonoBehaviour {
 				}
 				xmlReader.LoadHiddenobjectXml(currentActiveLogicElement.id);
 				Debug.Log(currentActiveLogicElement.id);
-				InputManager.currentLayer = (LayerMask)LayerMask.NameToLayer("HO");
+				InputManager.currentLayer = LayerMask.NameToLayer("HO");
 				
 				if(currentAct.currentAmbiente.hiddenObjects[k].type == "object") {
            	    	HOEngine.currentHiddenObjectType = HiddenObjectType.HO;             	
@@ -627,7 +609,7 @@ public class LogicManager : MonoBehaviour {
 				}
 			}
 		}
-		InputManager.currentLayer = (LayerMask)LayerMask.NameToLayer("VR");
+		InputManager.currentLayer = LayerMask.NameToLayer("VR");
 		_interface.OpenVistaRavvicinata(id);
 	}
 	
@@ -785,7 +767,7 @@ public class LogicManager : MonoBehaviour {
 			}
 		}
 		xmlReader.LoadDialogueXml(currentActiveLogicElement.id);
-		InputManager.currentLayer = (LayerMask)LayerMask.NameToLayer("DL");
+		InputManager.currentLayer = LayerMask.NameToLayer("DL");
 		_dialogueManager.StartDialogue();
 	}
 	
@@ -864,7 +846,7 @@ public class LogicManager : MonoBehaviour {
 		Debug.Log("Starting action" + currentActiveLogicElement.id);
 		// The action element's id must name a scene object carrying an Action component.
 		GameObject.Find(currentActiveLogicElement.id).GetComponent<Action>().Execute();
-		InputManager.currentLayer = (LayerMask)LayerMask.NameToLayer("DL");
+		InputManager.currentLayer = LayerMask.NameToLayer("DL");
 	}
 	
 	public void StartActionContinue(LE_Action ac) {		
