@@ -116,9 +116,7 @@ public class LogicManager : MonoBehaviour {
 			currentEnvironmentName = loc.id;
 			currentAct.currentAmbiente = loc;
 			
-			GameObject[] itemGoarray;
-			itemGoarray = GameObject.FindGameObjectsWithTag("Item");
-			foreach(GameObject itemGo in itemGoarray) {
+			foreach(GameObject itemGo in GameObject.FindGameObjectsWithTag("Item")) {
 				LogicElement item = FindItemInLogic(itemGo.name);
 				if(item != null) {
 					if(item.done || item.active) {
@@ -141,9 +139,7 @@ public class LogicManager : MonoBehaviour {
 				}
 			}
 			
-			GameObject[] triggerGoarray;
-			triggerGoarray = GameObject.FindGameObjectsWithTag("Trigger");
-			foreach(GameObject triggerGo in triggerGoarray) {
+			foreach(GameObject triggerGo in GameObject.FindGameObjectsWithTag("Trigger")) {
 				LogicElement trigger = FindLeInLogic(triggerGo.name);
 				if(trigger != null) {
 					if(trigger.done) {
@@ -154,9 +150,7 @@ public class LogicManager : MonoBehaviour {
 					}
 				}
 			}
-			GameObject[] mgGoarray;
-			mgGoarray = GameObject.FindGameObjectsWithTag("MgTrigger");
-			foreach(GameObject mgGo in mgGoarray) {
+			foreach(GameObject mgGo in GameObject.FindGameObjectsWithTag("MgTrigger")) {
 				LogicElement mg = FindLeInLogic(mgGo.name);
 				if(mg != null) {
 					if(mg.done) {
@@ -166,9 +160,7 @@ public class LogicManager : MonoBehaviour {
 					}
 				}
 			}
-			GameObject[] vrGoarray;
-			vrGoarray = GameObject.FindGameObjectsWithTag("VrTrigger");
-			foreach(GameObject vrGo in vrGoarray) {
+			foreach(GameObject vrGo in GameObject.FindGameObjectsWithTag("VrTrigger")) {
 				LogicElement vr = FindLeInLogic(vrGo.name);
 				if(vr != null) {
 					if(vr.done) {
