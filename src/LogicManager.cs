@@ -725,9 +725,9 @@ public class LogicManager : MonoBehaviour {
 		currentActiveLogicElement = minigame;
 		// The finished mini-game's object is found by element id so its collider stops accepting
 		// clicks.
-		GameObject disableExitObj = GameObject.Find(currentActiveLogicElement.id);
-		if(disableExitObj != null && disableExitObj.collider != null) {
-			disableExitObj.collider.enabled = false;
+		GameObject minigameObj = GameObject.Find(currentActiveLogicElement.id);
+		if(minigameObj != null && minigameObj.collider != null) {
+			minigameObj.collider.enabled = false;
 		}
 		
 		_instance.OnMinigameSuccess();
@@ -898,12 +898,12 @@ public class LogicManager : MonoBehaviour {
 			LoadAmbiente(ambiente);
 		}
 		else if(sLogic.Contains("LOCK")){
-			string ambiente = sLogic.Split(new char[]{'_'})[1];
-			Debug.Log(ambiente);
+			string leId = sLogic.Split(new char[]{'_'})[1];
+			Debug.Log(leId);
 			if(currentAct != null && currentAct.Ambienti != null) {
 				foreach(LE_Ambiente loc in currentAct.Ambienti) {
 					foreach(LogicElement logE in ActLogicElemetsList){
-						if(logE.id == ambiente) {
+						if(logE.id == leId) {
 							logE.active = false;
 							return;
 						}
