@@ -218,7 +218,7 @@ public class Cursor : MonoBehaviour
 
             // Rotates relative to the current rotation, so it relies on the earlier reset to start
             // from zero.
-            CursorSprite.transform.Rotate(new Vector3(0f, 0f, 1f), ang);
+            CursorSprite.transform.Rotate(Vector3.forward, ang);
 
         }
 		else if (type == CursorType.ACTION) {
