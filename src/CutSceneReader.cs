@@ -3,30 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
-/// One timed step of a cutscene: Execute runs at _startingTime, counted from the cutscene's start,
-/// and End once its _totalTime is over.
-/// </summary>
-public abstract class CutSceneState
-{
-	public string _name;
-	public float _startingTime;
-	public float _totalTime;
-
-	public CutSceneState(string name, float startingTime, float totalTime)
-	{
-		_name = name;
-		_startingTime = startingTime;
-		_totalTime = totalTime;
-	}
-
-	public abstract void Execute();
-
-	public virtual void End()
-	{
-	}
-}
-
-/// <summary>
 /// Plays a cutscene's steps: Play, called each frame, runs every step whose time has come (earlier
 /// times first, ties in list order) and ends those whose time is over.
 /// </summary>

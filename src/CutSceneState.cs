@@ -6,6 +6,30 @@ using System.Timers;
 
 using Hayate;
 
+/// <summary>
+/// One timed step of a cutscene: Execute runs at _startingTime, counted from the cutscene's start,
+/// and End once its _totalTime is over.
+/// </summary>
+public abstract class CutSceneState
+{
+	public string _name;
+	public float _startingTime;
+	public float _totalTime;
+
+	public CutSceneState(string name, float startingTime, float totalTime)
+	{
+		_name = name;
+		_startingTime = startingTime;
+		_totalTime = totalTime;
+	}
+
+	public abstract void Execute();
+
+	public virtual void End()
+	{
+	}
+}
+
 public class CutSceneState_loadprefab : CutSceneState
 {
 	public CutSceneState_loadprefab(string name, float startingTime, float totalTime) : base(name, startingTime, totalTime)
